@@ -1,0 +1,23 @@
+using Common.Extentions;
+using SQLite.DbEntities;
+using SQLite.Reps.Base;
+using System;
+using System.Linq.Expressions;
+using System.Threading.Tasks;
+
+namespace SQLite.Reps;
+
+public class CircleRep : Rep<CircleDbEntity>
+{
+    public CircleRep(SQLiteAsyncConnection con) : base(con)
+    {
+    }
+
+    public async Task UpdateNameAsync(Guid exerciseId, string name)
+    {
+        // Values are bound as parameters, so a name containing quotes is stored as is; an unknown
+        // id updates nothing.
+        var sql = $"Update {TableName} Set Name = ? where Id = ?";
+        var result = await _connection.ExecuteAsync(sql, name, exerciseId);
+    }
+}
