@@ -1,4 +1,3 @@
-using Common.Extentions;
 using SQLite.DbEntities;
 using SQLite.Reps.Base;
 using System;

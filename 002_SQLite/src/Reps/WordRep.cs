@@ -1,7 +1,3 @@
-using Common.Extentions;
-using Common.Extentions.Map;
-using Common.Models;
-using Common.Utils;
 using SQLite.DbEntities;
 using SQLite.Reps.Base;
 using System;

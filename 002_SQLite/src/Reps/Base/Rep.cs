@@ -48,7 +48,8 @@ namespace SQLite.Reps.Base
         /// </summary>
         public async Task RemoveAll(IEnumerable<TDbEntity> dbEntities)
         {
-            await _connection.DeleteAllAsync(dbEntities);
+            foreach (var dbEntity in dbEntities)
+                await Remove(dbEntity);
         }
 
         public Type TableType

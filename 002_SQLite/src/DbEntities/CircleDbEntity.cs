@@ -1,0 +1,6 @@
+namespace SQLite.DbEntities;
+
+public class CircleDbEntity : DbEntity
+{
+    public string Name { get; set; }
+}

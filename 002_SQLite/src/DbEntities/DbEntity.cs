@@ -1,0 +1,9 @@
+using System;
+
+namespace SQLite.DbEntities;
+
+public class DbEntity
+{
+    [PrimaryKey]
+    public Guid Id { get; set; }
+}

@@ -1,0 +1,6 @@
+namespace SQLite.DbEntities;
+
+public class TestDbEntity : DbEntity
+{
+    public string TestData { get; set; }
+}

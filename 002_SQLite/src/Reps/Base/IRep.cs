@@ -1,0 +1,5 @@
+namespace SQLite.Reps.Base;
+
+public interface IRep
+{
+}
