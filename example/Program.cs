@@ -1,3 +1,4 @@
+using LocalSettings;
 using SQLite;
 using SQLite.DbEntities;
 using SQLite.Reps;
@@ -49,3 +50,18 @@ catch (ArgumentNullException ex)
 }
 
 await connection.CloseAsync();
+
+AppSettings.Show();
+
+// The app derives its own settings class from BaseSettingsStorage.
+class AppSettings : BaseSettingsStorage
+{
+    public static void Show()
+    {
+        SetPropertyResult("Theme", 2);
+        Console.WriteLine($"Theme: {GetPropertyResult("Theme", 0)}, read as text: {GetPropertyResult("Theme", "default")}");
+        Console.WriteLine($"Theme exists: {IsPropertyValueExist("Theme")}, Font exists: {IsPropertyValueExist("Font")}");
+        SaveChain("Recent", new[] { 3, 1, 2 });
+        Console.WriteLine($"Recent: {string.Join(", ", LoadChain("Recent", int.Parse))}");
+    }
+}
