@@ -20,8 +20,7 @@ namespace LocalSettings
 				{
 					// A stored value of another type makes this cast throw, and the catch below
 					// turns that into the default.
-					var result = (T)value;
-					return result;
+					return (T)value;
 				}
 			}
 			catch (Exception ex)
@@ -43,9 +42,8 @@ namespace LocalSettings
 
 			try
 			{
-				var result = ApplicationData.Current.LocalSettings.Values[name];
 				// A key holding null counts as absent, the same as a missing key.
-				exist = result != null;
+				exist = ApplicationData.Current.LocalSettings.Values[name] != null;
 			}
 			catch (Exception ex)
 			{
@@ -77,9 +75,7 @@ namespace LocalSettings
 				if (selector == null)
 					selector = x => x.ToString();
 
-				var result = string.Join("|", collection.Select(selector));
-
-				SetPropertyResult(name, result);
+				SetPropertyResult(name, string.Join("|", collection.Select(selector)));
 			}
 		}
 
