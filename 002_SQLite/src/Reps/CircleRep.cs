@@ -1,7 +1,6 @@
 using SQLite.DbEntities;
 using SQLite.Reps.Base;
 using System;
-using System.Linq.Expressions;
 using System.Threading.Tasks;
 
 namespace SQLite.Reps;
@@ -17,6 +16,6 @@ public class CircleRep : Rep<CircleDbEntity>
         // Values are bound as parameters, so a name containing quotes is stored as is; an unknown
         // id updates nothing.
         var sql = $"Update {TableName} Set Name = ? where Id = ?";
-        var result = await _connection.ExecuteAsync(sql, name, exerciseId);
+        await _connection.ExecuteAsync(sql, name, exerciseId);
     }
 }

@@ -17,6 +17,6 @@ public class TestRep : Rep<TestDbEntity>
         // statement targets.
         var sql = $"Update {typeof(TestDbEntity).Name} Set TestData = ? where Id = ?";
 
-        var result = await _connection.ExecuteAsync(sql, data, id);
+        await _connection.ExecuteAsync(sql, data, id);
     }
 }

@@ -23,7 +23,6 @@ public class WordRep : Rep<WordDbEntity>
         // Group membership is the FK_CircleId column; an id with no words yields an empty list.
         var sql = $"Select * From {TableName} where FK_CircleId = ?";
 
-        var result = await _connection.QueryAsync<WordDbEntity>(sql, dictionaryId);
-        return result;
+        return await _connection.QueryAsync<WordDbEntity>(sql, dictionaryId);
     }
 }
