@@ -11,11 +11,11 @@ public class CircleRep : Rep<CircleDbEntity>
     {
     }
 
-    public async Task UpdateNameAsync(Guid exerciseId, string name)
+    public async Task UpdateNameAsync(Guid id, string name)
     {
         // Values are bound as parameters, so a name containing quotes is stored as is; an unknown
         // id updates nothing.
         var sql = $"Update {TableName} Set Name = ? where Id = ?";
-        await _connection.ExecuteAsync(sql, name, exerciseId);
+        await _connection.ExecuteAsync(sql, name, id);
     }
 }
